@@ -34,6 +34,7 @@ public class ShopManager : MonoBehaviour {
 		ButtonLeft.GameFinishLoad();
 		ButtonMid.GameFinishLoad();
 		ButtonRight.GameFinishLoad();	
+		UiManager.Fuhuo();
 	}
 	
 	//pay
