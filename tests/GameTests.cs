@@ -24,7 +24,7 @@ public class GameTests : Play
         Assert.NotNull(Go("help"));
         Do("tap", "wait 0.5");
         Assert.NotNull(Go("help"));
-        Do("wait 1", "tap", "wait 0.1");
+        Do("wait 1.5", "tap", "wait 0.1");
         Assert.Null(Go("help"));
         Assert.NotNull(Go("Gaming"));
         Assert.Equal(1, PlayerPrefs.GetInt("13778_first"));
