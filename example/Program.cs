@@ -46,7 +46,7 @@ public static class Host
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         var target = words.Length > 1 ? GameObject.Find(words[1]) : null;
-        if (words.Length > 1 && target == null && "tap hold release".Contains(words[0])) Console.WriteLine("nothing named " + words[1] + " on screen");
+        if (target == null && words.Length > 1 && words[0] is "tap" or "hold" or "release") Console.WriteLine("nothing named " + words[1] + " on screen");
         switch (words.FirstOrDefault())
         {
             case "tap":
@@ -99,10 +99,10 @@ public static class Host
     {
         foreach (var go in Engine.Objects.Where(o => o.activeInHierarchy))
         {
-            if (go.GetComponent<tk2dSprite>() == null && go.GetComponent<tk2dTextMesh>() == null && !Engine.Objects.Any(o => o.transform.parent == go.transform && o.activeInHierarchy)) continue;
-            var line = new string(' ', Depth(go.transform) * 2) + go.name + " " + go.transform.position;
             var sprite = go.GetComponent<tk2dSprite>();
             var text = go.GetComponent<tk2dTextMesh>();
+            if (sprite == null && text == null && !Engine.Objects.Any(o => o.transform.parent == go.transform && o.activeInHierarchy)) continue;
+            var line = new string(' ', Depth(go.transform) * 2) + go.name + " " + go.transform.position;
             var anim = go.GetComponent<tk2dSpriteAnimator>();
             float turn = go.transform.rotation.eulerAngles.z;
             if (sprite != null && sprite.enabled) line += " sprite " + sprite.spriteId;

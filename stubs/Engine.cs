@@ -191,8 +191,7 @@ namespace UnityEngine
         /// <summary>Unloads what runs and loads a new scene, as an app start: build places every object and field.</summary>
         public static void Load(Action build)
         {
-            foreach (var b in behaviours.ToArray())
-                if (Live(b)) Call(b, "OnDisable");
+            Broadcast("OnDisable", null);
             objects.ForEach(o => o.destroyed = true);
             objects.Clear();
             behaviours.Clear();
@@ -331,10 +330,10 @@ namespace UnityEngine
 
         static void Mouse(GameObject target, string message)
         {
-            var c = target?.GetComponent<Collider>();
-            if (c == null || !c.enabled || !target.activeInHierarchy) return;
-            foreach (var b in behaviours.ToArray())
-                if (ReferenceEquals(b.gameObject, target) && Live(b)) Call(b, message);
+            var collider = target?.GetComponent<Collider>();
+            if (collider == null || !collider.enabled || !target.activeInHierarchy) return;
+            foreach (var c in target.components.ToArray())
+                if (c is Behaviour b && Live(b)) Call(b, message);
         }
 
         internal static void Send(GameObject go, string method, object value, bool requireReceiver)

@@ -203,8 +203,8 @@ namespace UnityEngine
             ints.Clear();
             file = path;
             if (File.Exists(path ?? ""))
-                foreach (var line in File.ReadAllLines(path))
-                    ints[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
+                foreach (var pair in File.ReadAllLines(path).Select(line => line.Split('=')))
+                    ints[pair[0]] = int.Parse(pair[1]);
         }
 
         public static void Save()

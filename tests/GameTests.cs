@@ -37,7 +37,7 @@ public class GameTests : Play
     [Fact]
     public void RunSetsUpReadySignWindAndIsland()
     {
-        StartRun(first: true);
+        StartRun();
         Assert.True(UiManager.istart);
         Assert.Null(Go("ready"));
         Assert.Equal("0", Get<tk2dTextMesh>("count").text);
