@@ -37,6 +37,7 @@ public static class Scenes
         Label("minter", wind, 100, 0, "minter");
         Sprite("ready", gaming, 320, 480, 16, "ready");
         var pause = Button("pause", gaming, 600, 920, ui, "Plausin");
+        Button("zuobi", gaming, 40, 920, ui, "zuobi").GetComponent<tk2dSprite>().enabled = false;
         var man = Sprite("paratrooper", gaming, 320, 758, 0).gameObject;
         man.AddComponent<BoxCollider>().size = new Vector3(40, 60, 0);
         man.AddComponent<AudioSource>();
@@ -87,7 +88,6 @@ public static class Scenes
         music.target = ui;
         music.Char = man.GetComponent<AudioSource>();
         music.Btn = walk;
-        Button("zuobi", title, -300, 460, ui, "zuobi").GetComponent<tk2dSprite>().enabled = false;
 
         Panel("FuhuoPanel", "fuhuo_yes", "GoFuhuo", "fuhuo_no", "NoFuhuo", ui);
         Panel("PassPanel", "pass_yes", "Passing", "pass_no", "NoPass", ui);

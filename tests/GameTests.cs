@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -149,33 +148,25 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void CheatAndWinningAllFiftyLevels()
+    public void CheatInPlayWinsAtTheNextLanding()
     {
-        Host.Load("game");
-        PlayerPrefs.SetInt("13778_first", 1);
-        Do("tap zuobi");
-        Assert.Equal(49, Ui.level);
-        Assert.Equal(0, PlayerPrefs.GetInt("13778_first"));
         StartRun();
-        var islands = new System.Collections.Generic.List<int>();
-        for (int level = 1; level < 50; level++)
-        {
-            Land();
-            Assert.Equal(level, Ui.level);
-            islands.Add(Get<tk2dSprite>("island").spriteId);
-        }
-        Assert.Equal(new[] { 3, 4, 12, 11, 13, 8, 5, 7, 10, 9, 0 }, islands.Distinct());
-        Assert.Equal(new[] { 6, 14, 22, 27, 34, 39, 42, 45, 48, 49 }, Enumerable.Range(1, 48).Where(i => islands[i] != islands[i - 1]).Select(i => i + 1));
+        Do("tap zuobi");
+        Assert.Equal(0, PlayerPrefs.GetInt("13778_first"));
         Printed();
         Land();
         var text = Printed();
         Assert.NotNull(Go("Clear"));
+        Assert.Equal("50", Get<tk2dTextMesh>("count").text);
         Assert.Contains("sound: clear (loop)", text);
         Assert.Contains("sound: win (loop)", text);
         Assert.Equal(50, PlayerPrefs.GetInt("13778_No_1"));
         float alpha = Get<tk2dSprite>("clear_btn").color.a;
         Do("wait 1");
         Assert.True(Get<tk2dSprite>("clear_btn").color.a > alpha);
+        Do("tap clear_btn", "wait 2");
+        Assert.Null(Go("Clear"));
+        Assert.NotNull(Go("Start_"));
     }
 
     [Fact]

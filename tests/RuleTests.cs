@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,21 @@ public class RuleTests : Play
             float a = Charactor.displacement * 192, x = Go("island").transform.position.x;
             Assert.InRange(x, width / 2 + 20 + (a > 0 ? a : 0), 620 - width / 2 + (a < 0 ? a : 0));
         }
+    }
+
+    [Fact]
+    public void IslandsNarrowAlongTheChainAtTheirLevels()
+    {
+        StartRun();
+        var islands = new List<int>();
+        for (int level = 1; level < 50; level++)
+        {
+            Go("UiManager").SendMessage("Reup");
+            Do("wait 1.5");
+            islands.Add(Get<tk2dSprite>("island").spriteId);
+        }
+        Assert.Equal(new[] { 3, 4, 12, 11, 13, 8, 5, 7, 10, 9, 0 }, islands.Distinct());
+        Assert.Equal(new[] { 6, 14, 22, 27, 34, 39, 42, 45, 48, 49 }, Enumerable.Range(1, 48).Where(i => islands[i] != islands[i - 1]).Select(i => i + 1));
     }
 
     [Fact]
