@@ -49,6 +49,8 @@ public class Charactor : MonoBehaviour {
 	
 	private void OnEnable ()
 	{
+		// Drops the handlers that an earlier enable added, so that each is added once.
+		OnDestroy();
 		GameEventManager.GameWin +=GameWin;
 		GameEventManager.GameOver += GameOver;
 		GameEventManager.GamePass += GamePass;
@@ -60,8 +62,10 @@ public class Charactor : MonoBehaviour {
 		Loading.GameReturn+=GameReturn;
 	}
 	
-	private void OnDisabel()
+	// Not OnDisable: pausing disables this behaviour, and GameReturn and GameFinishLoad still turn it back on.
+	private void OnDestroy()
 	{
+		GameEventManager.GameWin -= GameWin;
 		GameEventManager.GameOver -= GameOver;
 		GameEventManager.GamePass -= GamePass;
 		GameEventManager.GameStart -= GameStart;

@@ -103,7 +103,8 @@ public class EasySDK : MonoBehaviour {
 		
 		SocialSdkController.InitSocial(umengAppKey, shareTitle, shareContent, shareUrl, shareUseQQ, shareUseWeixin, shareUseWeibo);
 	}
-	void OnApplicationPause() {
+	void OnApplicationPause(bool pauseStatus) {
+		isPause = pauseStatus;
 		if (isPause) {
 #if UNITY_ANDROID
 			UmengController.onPause();
@@ -160,10 +161,10 @@ public class EasySDK : MonoBehaviour {
 		if (eCallBackGameObjecy != null)
 		{
 #if UNITY_ANDROID
+			EPayController.EPayExit();
 #else
 			Application.Quit();
 #endif
-			EPayController.EPayExit();
 		}
 	}	
 	public void PaySuccess(string paycode)

@@ -12,10 +12,12 @@ public class SDKUtil {
 		if(shareimg != null)
 		{
 			string shareimgpath = Application.dataPath+"/Plugins/Android/res/drawable-ldpi/shareimg.jpg";		
-			BinaryWriter bw = new BinaryWriter(new FileStream(shareimgpath, FileMode.Create));            
-			bw.Write(shareimg.EncodeToPNG());
-			bw.Flush();           
-			bw.Close();			
+			using (BinaryWriter bw = new BinaryWriter(new FileStream(shareimgpath, FileMode.Create)))
+			{
+				bw.Write(shareimg.EncodeToPNG());
+				bw.Flush();           
+				bw.Close();			
+			}
 			Debug.Log("commit succuss");
 		}else
 		{

@@ -38,9 +38,11 @@ public class UmengController
 	/// </summary>
 	public static void UmengFeedBack()
 	{
-		AndroidJavaClass _ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject _jo = _ajc.GetStatic<AndroidJavaObject>("currentActivity");
-		_jo.Call("ShowFeedback");
+		using (AndroidJavaClass _ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject _jo = _ajc.GetStatic<AndroidJavaObject>("currentActivity"))
+		{
+			_jo.Call("ShowFeedback");
+		}
 	}
 
     /// <summary>

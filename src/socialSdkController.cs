@@ -11,9 +11,11 @@ public class SocialSdkController
 	
 	public static void OpenShare (string shareContent,string shareTitle) {
 		Debug.Log(shareTitle);
-		AndroidJavaClass _ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject _jo = _ajc.GetStatic<AndroidJavaObject>("currentActivity");
-		_jo.Call("openShare",shareContent,shareTitle);
+		using (AndroidJavaClass _ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject _jo = _ajc.GetStatic<AndroidJavaObject>("currentActivity"))
+		{
+			_jo.Call("openShare",shareContent,shareTitle);
+		}
 	}
 	
 	public static void OpenShare (string shareContent) {

@@ -192,6 +192,8 @@ namespace UnityEngine
         public static void Load(Action build)
         {
             Broadcast("OnDisable", null);
+            foreach (var b in behaviours.ToArray())
+                if (b.awoken) Call(b, "OnDestroy");
             objects.ForEach(o => o.destroyed = true);
             objects.Clear();
             behaviours.Clear();

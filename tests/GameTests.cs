@@ -110,6 +110,7 @@ public class GameTests : Play
         {
             StartRun(fall == 1);
             Fall();
+            Assert.Equal(fall < 3 ? 2 : 1, Printed().Split("sound: fall").Length);
             Assert.Equal(fall < 3, Go("Fuhuo") != null);
         }
         Assert.Equal(2, PlayerPrefs.GetInt("count"));
@@ -200,6 +201,10 @@ public class GameTests : Play
         Do("tap pause", "tap menu", "wait 1");
         Assert.NotNull(Go("Start_"));
         Assert.Null(Go("Gaming"));
+        Do("tap start", "wait 1.5");
+        Printed();
+        Fall();
+        Assert.Equal(2, Printed().Split("sound: fall").Length);
     }
 
     [Fact]
