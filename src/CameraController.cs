@@ -12,13 +12,13 @@ public class CameraController : MonoBehaviour
 
     void Awake()
     {
-        float flag=0.6666667f;
+        float aspect=0.6666667f;
         if (Screen.width > Screen.height) {
-            flag = 1.5f;
+            aspect = 1.5f;
         }
 
         mainCamera = this.gameObject.GetComponent<tk2dCamera>();
-        if ((float)camera.pixelWidth / (float)camera.pixelHeight >= flag)
+        if ((float)camera.pixelWidth / camera.pixelHeight >= aspect)
         {
             mainCamera.resolutionOverride[0].autoScaleMode = tk2dCameraResolutionOverride.AutoScaleMode.FitHeight;
 

@@ -154,9 +154,9 @@ public class Charactor : MonoBehaviour {
 		if(((transform.position.y-heigh)<island.y) && isdead)
 		{
 			UiManager.clouding=false;
-			int c=PlayerPrefs.GetInt("count",0);
-			c++;
-			if(c>=3)
+			int count=PlayerPrefs.GetInt("count",0);
+			count++;
+			if(count>=3)
 			{
 				if(!ShopManager.GetInstance.IfPay())
 				{
@@ -165,7 +165,7 @@ public class Charactor : MonoBehaviour {
 					return;
 				}}else
 				{
-					PlayerPrefs.SetInt ("count",c);
+					PlayerPrefs.SetInt ("count",count);
 				}
 			over();
 		}

@@ -44,14 +44,14 @@ public class Loading : MonoBehaviour {
 	}
 	
 	//Game State Controller
-	public static void TriggerGameLoading(bool flag)
+	public static void TriggerGameLoading(bool finishLoad)
 	{
 		able=true;
 		if (GameLoading != null)
 		{
 			GameLoading ();
 		}
-		if(flag)
+		if(finishLoad)
 			loaded=true;
 	}
 	

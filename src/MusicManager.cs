@@ -9,8 +9,8 @@ public class MusicManager : MonoBehaviour {
 	public AudioSource Char;
 	public AudioSource Btn;
 	
-	private float c;
-	private float d;
+	private float charVolume;
+	private float btnVolume;
 	
 	private void Awake()
 	{
@@ -24,16 +24,16 @@ public class MusicManager : MonoBehaviour {
 		voice.SetSprite(7);
 		target.SendMessage("Client");
 		
-		c=Char.volume;
+		charVolume=Char.volume;
 		Char.volume=0;
-		d=Btn.volume;
+		btnVolume=Btn.volume;
 		}
 		else
 		{
 		voice.SetSprite(3);
 		target.SendMessage("Client");
 		
-		Char.volume=c;
+		Char.volume=charVolume;
 		}
 	}
 }
