@@ -376,15 +376,14 @@ public class UiManager : MonoBehaviour
         // slot, it takes that slot and the old value carries down to the next one. As a result,
         // level no longer holds the player's level after this loop, so anything that reads level
         // must run before it.
-        string name = null;
         for (int i = 1; i <= 10; i++)
         {
-            name = "13778_No_" + i;
+            string key = "13778_No_" + i;
             // A slot that was never written reads as 0, so any level fills empty slots.
-            int num = PlayerPrefs.GetInt(name);
+            int num = PlayerPrefs.GetInt(key);
             if (level >= num)
             {
-                PlayerPrefs.SetInt(name, level);
+                PlayerPrefs.SetInt(key, level);
                 level = num;
             }
         }
