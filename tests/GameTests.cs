@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game's jobs, played through the host's scene.</summary>
+/// <summary>The game, played through the host's scene.</summary>
 public class GameTests : Play
 {
     [Fact]

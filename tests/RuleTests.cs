@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the game's jobs rest on.</summary>
+/// <summary>The rules that play rests on.</summary>
 public class RuleTests : Play
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The SDK's jobs: its demo scene, its config writer and the ranking platform calls.</summary>
+/// <summary>The SDK: its demo scene, its config writer and the ranking platform calls.</summary>
 public class SdkTests : Play
 {
     [Fact]
